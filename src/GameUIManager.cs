@@ -1593,8 +1593,7 @@ public class GameUIManager : MonoBehaviour {
 		}
 		if (S_gameManger.LevelCheck [ 9 ]) {
 			Time.timeScale = 1;
-			// This level writes "Level0" into GlobalValues.Level.
-			GlobalValues.Level = "Level0";
+			GlobalValues.Level = "Level10";
 			SceneManager.LoadScene (1);
 			RCCCarControllerV2.levelResetCheck = true;
 		}

@@ -22,3 +22,128 @@ public class CareerTests : SceneTest
         Assert.True(ui.followCam[0].activeSelf && !ui.cockPitcam[0].activeSelf);
     }
 }
+
+public class StopAndRouteTests : SceneTest
+{
+    [Fact]
+    public void ServingAStopBoardsPassengersThenClosingPaysAndGivesTheBusBack()
+    {
+        Load();
+        Route(1);
+        Enter("BS12");
+        Frames(1);
+        Assert.True(ui.BusDoorKnob[0].activeSelf);
+
+        ui.DoorFunction();
+        Assert.Equal(1, game.L_CompletedStops);
+        Assert.False(game.rccControlPanel.activeSelf);
+        Assert.False(ui.Wheels1[0].GetComponent<WheelCollider>().enabled);
+        Assert.True(game.greenBusDoor.GetBool("DoorOpen"));
+        Assert.InRange(System.Array.FindAll(ui.passengers1, p => p.activeSelf).Length, 3, 4);
+        Frames(1);
+        ui.DoorFunction();
+        Assert.Equal(0, game.currentXp);
+
+        Seconds(2);
+        Assert.False(ui.passengers1[0].activeSelf);
+        ui.DoorFunction();
+        Assert.Equal(250, game.currentXp);
+        Assert.Equal(20, Cash);
+        Assert.Equal(20, game.CurrentCoins);
+        Assert.True(game.rccControlPanel.activeSelf);
+        Assert.True(ui.Wheels1[3].GetComponent<WheelCollider>().enabled);
+    }
+
+    [Fact]
+    public void FinishingRouteOneShowsTheResults()
+    {
+        Load();
+        Route(1);
+        Enter("BusInsPointS");
+        foreach (var stop in new[] { 12, 11, 37, 47, 4, 45, 6 }) Serve("BS" + stop);
+        Enter("BusInsPointB");
+        Frames(1);
+        Assert.False(game.GameOverPanel.activeSelf);
+
+        Serve("BS34");
+        Enter("BusInsPointB");
+        Frames(1);
+        Assert.True(game.GameOverPanel.activeSelf);
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(car.engineRunning);
+        Assert.False(Object.FindObjectOfType<AudioListener>().enabled);
+        Assert.Equal("160", ui.GOTotalCoins.text);
+        Assert.Equal("2000", ui.GOXP.text);
+        Assert.Equal("200", ui.GOBusHealth.text);
+        Assert.Equal("2200", ui.GOTotalXp.text);
+        Assert.Equal("0", ui.GOTrafficViolation.text);
+    }
+
+    [Theory]
+    [InlineData(0.9f, "200", 2200)]
+    [InlineData(0.7f, "100", 2100)]
+    [InlineData(0.5f, "50", 2050)]
+    [InlineData(0.3f, "0", 2000)]
+    public void TheHealthBonusFollowsTheBusHealth(float health, string bonus, int total)
+    {
+        Load();
+        Route(1);
+        game.currentXp = 2000;
+        bus.BusHealth = health;
+        game.HealthXPCounter();
+        Assert.Equal(bonus, ui.GOBusHealth.text);
+        Assert.Equal(total, game.GOTotalXP);
+    }
+}
+
+public class AfterResultsTests : SceneTest
+{
+    [Fact]
+    public void RestartReloadsTheSceneIntoTheSameRoute()
+    {
+        Load();
+        Route(10);
+        ui.RestartButton();
+        Frames(1);
+
+        Assert.Equal("Level10", GlobalValues.Level);
+        Assert.True(game.LevelCheck[9]);
+        Assert.Equal(18, game.L_TotalStops);
+        Assert.True(game.LevelMaps[9].activeSelf && game.busStopInspoint[33].activeSelf);
+        Assert.True(game.rccControlPanel.activeSelf);
+        Assert.False(game.levelPanel.activeSelf);
+    }
+
+    [Fact]
+    public void NextUnlocksTheNextRouteSavesAndReturnsToThePicker()
+    {
+        Load("Carrior", () => PlayerPrefs.SetString("NoAds", "False"));
+        int ads = GoogleMobileAd.controller.InterstitialsShown;
+        Route(1);
+        game.GOTotalXP = 300;
+        bus.BusHealth = 0.5f;
+        ui.ReloadSameLevel();
+        Frames(1);
+
+        Assert.Equal(2, PlayerPrefs.GetInt("Level1"));
+        Assert.Equal(1 / 15f, PlayerPrefs.GetFloat("Route"), 4);
+        Assert.Equal(300, PlayerPrefs.GetFloat("PlayerXp"));
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("BusHealth"));
+        Assert.Equal(ads + 1, GoogleMobileAd.controller.InterstitialsShown);
+        Assert.True(game.levelPanel.activeSelf);
+        Assert.True(ui.LevelButtons1[1].interactable && !ui.LevelButtons1[2].interactable);
+    }
+
+    [Fact]
+    public void TheLastRouteOfAnAreaUnlocksTheNextAreaAndHomeLoadsTheMenu()
+    {
+        Load("Carrior", () => PlayerPrefs.SetInt("Level1", 6));
+        Route(6);
+        ui.GameOverHomeButton();
+        Frames(1);
+
+        Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
+        Assert.Equal(1 / 15f, PlayerPrefs.GetFloat("Route"), 4);
+        Assert.Equal(GameScene.MenuName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+}

@@ -55,6 +55,25 @@ public abstract class SceneTest
     protected void Enter(string name) { bus.OnTriggerEnter(Find(name).GetComponent<Collider>()); }
     protected void Exit(string name) { bus.OnTriggerExit(Find(name).GetComponent<Collider>()); }
 
+    /// <summary>Starts a route by its level picker button and starts the engine.</summary>
+    protected void Route(int level)
+    {
+        typeof(GameManageR).GetMethod("Level" + level).Invoke(game, null);
+        Frames(1);
+        car.KillOrStartEngine();
+    }
+
+    /// <summary>Stops at a stop, opens the door, lets the passengers board and closes it.</summary>
+    protected void Serve(string stop)
+    {
+        Enter(stop);
+        ui.DoorFunction();
+        Seconds(2);
+        ui.DoorFunction();
+        Frames(1);
+        Exit(stop);
+    }
+
     protected static float Cash
     {
         get { return PlayerPrefs.GetFloat("GameCash"); }
