@@ -132,7 +132,8 @@ public class BusController : MonoBehaviour
 
     /// <summary>
     /// The health block and the fuel block below each switch the active bus's wheel colliders on or
-    /// off every frame. Both blocks write the same colliders, and the fuel block runs second.
+    /// off every frame. The fuel block runs second, and switches them back on only while health is
+    /// above 0.
     /// </summary>
     void Update()
     {
@@ -234,21 +235,21 @@ public class BusController : MonoBehaviour
         else if (gas > 0f)
         {
             S_gameManager.S_gameUIManager.BusProblemPanel[1].SetActive(false);
-            if (GlobalValues.activebus == 0)
+            if (BusHealth > 0f && GlobalValues.activebus == 0)
             {
                 for (int i = 0; i < 4; i++)
                 {
                     S_gameManager.S_gameUIManager.Wheels1[i].GetComponent<WheelCollider>().enabled = true;
                 }
             }
-            else if (GlobalValues.activebus == 1)
+            else if (BusHealth > 0f && GlobalValues.activebus == 1)
             {
                 for (int i = 0; i < 6; i++)
                 {
                     S_gameManager.S_gameUIManager.Wheels2[i].GetComponent<WheelCollider>().enabled = true;
                 }
             }
-            else if (GlobalValues.activebus == 2)
+            else if (BusHealth > 0f && GlobalValues.activebus == 2)
             {
                 for (int i = 0; i < 8; i++)
                 {

@@ -1760,12 +1760,12 @@ public class GameUIManager : MonoBehaviour {
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			if (pauseMenu.activeSelf) {
 				pauseMenu.SetActive (false);
-				S_gameManger.DisAbleAudioSource ();
+				S_gameManger.EnAbleAudioSource ();
 				Time.timeScale = 1;
 				S_gameManger.rccControlPanel.SetActive (true);
 			} else if(!pauseMenu.activeSelf){
 				pauseMenu.SetActive (true);
-				S_gameManger.EnAbleAudioSource ();
+				S_gameManger.DisAbleAudioSource ();
 				Time.timeScale = 0;
 				S_gameManger.rccControlPanel.SetActive (false);
 			}

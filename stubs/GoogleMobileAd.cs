@@ -34,15 +34,24 @@ public class AdController
 
     internal void Loaded()
     {
-        OnRewardedVideoLoaded?.Invoke();
+        Raise(OnRewardedVideoLoaded);
     }
 
     public void ShowRewardedVideo()
     {
         Engine.NextFrame(() =>
         {
-            OnRewarded?.Invoke("Reward", 1);
-            OnRewardedVideoAdClosed?.Invoke();
+            Raise(OnRewarded, "Reward", 1);
+            Raise(OnRewardedVideoAdClosed);
         });
+    }
+
+    // Handlers of a scene that has since been unloaded are passed over, so that the plugin keeps
+    // working for the scene loaded after it.
+    static void Raise(Delegate handlers, params object[] args)
+    {
+        if (handlers == null) return;
+        foreach (var handler in handlers.GetInvocationList())
+            if (!(handler.Target is Component c) || !c.gameObject.destroyed) handler.DynamicInvoke(args);
     }
 }

@@ -147,3 +147,128 @@ public class AfterResultsTests : SceneTest
         Assert.Equal(GameScene.MenuName, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 }
+
+public class RouteStartTests : SceneTest
+{
+    [Fact]
+    public void StartingARoutePlacesTheBusAndOpensItsStops()
+    {
+        Load();
+        game.currentXp = 99;
+        bus.totalStops[17] = true;
+        game.Level2();
+        Frames(1);
+
+        Assert.Equal(0, game.currentXp);
+        Assert.False(bus.totalStops[17]);
+        Assert.Equal(9, game.L_TotalStops);
+        Assert.True(game.LevelCheck[1]);
+        Assert.Equal(504f, game.Bus[0].transform.position.x);
+        Assert.Equal(170f, game.Bus[0].transform.rotation.y);
+        Assert.True(game.LevelMaps[1].activeSelf && game.busStopInspoint[38].activeSelf);
+        Assert.False(game.busStopInspoint[12].activeSelf);
+        Assert.Equal(9, System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "BusStopMesh(Clone)").Length);
+        Assert.True(game.rccControlPanel.activeSelf && !game.levelPanel.activeSelf);
+        Assert.Equal("9", ui.U_TotalStops.text);
+    }
+
+    [Fact]
+    public void StandRoutesStartAtTheirStandWithStandMeshes()
+    {
+        Load();
+        game.Level13();
+
+        Assert.Equal(game.BusStandPoints[3].transform.position.x + 5, game.Bus[0].transform.position.x);
+        Assert.True(game.BusStandPoints[6].activeSelf && game.LevelCheck[12]);
+        Assert.Equal(3, System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "busStandStopMesh(Clone)").Length);
+    }
+}
+
+public class RouteProgressTests : SceneTest
+{
+    [Fact]
+    public void StopTriggersMarkTheStopAndTheBusAtIt()
+    {
+        Load();
+        Route(1);
+        Enter("BS37");
+        Assert.True(bus.totalStops[37] && bus.busStopCol);
+        Assert.Equal(37, bus.CurrentStop);
+        Exit("BS37");
+        Assert.False(bus.busStopCol);
+    }
+
+    [Fact]
+    public void EndPointsAndStandsCountOnlyAfterWhatTheRouteNeeds()
+    {
+        Load();
+        Route(1);
+        Enter("BusInsPointB");
+        Assert.False(bus.busStopB);
+        Enter("BusInsPointS");
+        foreach (var stop in new[] { 12, 11, 37, 47, 4, 45, 6, 34 }) Enter("BS" + stop);
+        Enter("BusInsPointB");
+        Assert.True(bus.busStopS && bus.busStopB);
+
+        Load();
+        Route(2);
+        Enter("BusInsPointS");
+        Assert.False(bus.busStopS);
+        Enter("BusInsPointB");
+        Assert.True(bus.busStopB);
+
+        Load();
+        Route(12);
+        Enter("BusStand4");
+        Assert.False(bus.totalBusStands[3]);
+        Enter("BusStand2");
+        Enter("BusStand3");
+        Enter("BusStand4");
+        Assert.True(bus.totalBusStands[3]);
+
+        Load();
+        Route(11);
+        Enter("BusStand2");
+        Assert.False(bus.totalBusStands[1]);
+    }
+}
+
+public class LevelPickerTests : SceneTest
+{
+    [Fact]
+    public void SideButtonsMoveThroughTheAreas()
+    {
+        Load();
+        ui.LevelRightButton();
+        ui.LevelRightButton();
+        Assert.Equal("Three", GlobalValues.RouteMode);
+        Assert.True(game.levelAreas[2].activeSelf && !game.levelAreas[1].activeSelf);
+        Assert.True(ui.levelSideButtons[0].activeSelf && !ui.levelSideButtons[1].activeSelf);
+        ui.LevelRightButton();
+        Assert.True(game.levelAreas[2].activeSelf);
+
+        ui.LevelLeftButton();
+        Assert.Equal("Two", GlobalValues.RouteMode);
+        ui.LevelLeftButton();
+        Assert.Equal("One", GlobalValues.RouteMode);
+        Assert.True(game.levelAreas[0].activeSelf && !ui.levelSideButtons[0].activeSelf);
+    }
+
+    [Fact]
+    public void AreasUnlockForTheirPriceAndNotWithoutIt()
+    {
+        Load();
+        Cash = 2999;
+        ui.Area2Unlock();
+        Assert.Equal(0, PlayerPrefs.GetInt("Level3"));
+        Assert.True(game.BlockS[1].activeSelf);
+
+        ui.Area1Unlock();
+        Assert.Equal(999, Cash);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level2"));
+        Assert.False(game.BlockS[0].activeSelf || ui.AreaButton[0].activeSelf || ui.AreaButton[2].activeSelf);
+        Assert.True(ui.LevelButtons2[0].interactable && !ui.LevelButtons2[1].interactable);
+        ui.Area1Unlock();
+        Assert.Equal(999, Cash);
+    }
+}

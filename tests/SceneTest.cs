@@ -12,6 +12,9 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest
 {
+    // The engine's log (print) is not read here.
+    static SceneTest() { Console.SetError(System.IO.TextWriter.Null); }
+
     protected GameManageR game;
     protected GameUIManager ui;
     protected BusController bus;
