@@ -35,7 +35,7 @@ public abstract class SceneTest
         choices?.Invoke();
         GameScene.Register();
         SceneManager.LoadScene(1);
-        Frames(1);
+        Frames(2);
     }
 
     /// <summary>Runs n frames, then takes the scene's components afresh (a frame may load a scene).</summary>
