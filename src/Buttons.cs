@@ -77,9 +77,9 @@ public class Buttons : MonoBehaviour, IPointerDownHandler,IPointerUpHandler
     private void Update()
     {
         print(GameManageR.GAdder+"g");
-        // Equals 100000 for only one frame per hold, since the next ButtonFun call raises it to
-        // 100001, so cash is added once until release.
-        if (GameManageR.GAdder == 100000)
+        // Only the G button adds the cash. GAdder equals 100000 for only one frame per hold, since
+        // the next ButtonFun call raises it to 100001, so cash is added once until release.
+        if (MMB == MiniMapButtons.G && GameManageR.GAdder == 100000)
         {
             PlayerPrefs.SetFloat("GameCash", PlayerPrefs.GetFloat("GameCash") + 1000f);
         }
