@@ -109,7 +109,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var source = original as GameObject ?? (original as Component).gameObject;
+            var source = original as GameObject;
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             foreach (var c in source.components.Where(c => !(c is Transform)))
             {
@@ -121,7 +121,7 @@ namespace UnityEngine
             copy.transform.rotation = rotation;
             copy.activeSelf = false;
             copy.SetActive(source.activeSelf);
-            return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
+            return copy as T;
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
@@ -140,7 +140,6 @@ namespace UnityEngine
         public bool activeSelf { get; internal set; } = true;
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name = "GameObject")
         {
@@ -162,7 +161,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public bool CompareTag(string t) { return tag == t; }
 
         public static GameObject[] FindGameObjectsWithTag(string t)
@@ -200,7 +198,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponent<T>(); }
         public bool CompareTag(string t) { return gameObject.tag == t; }
@@ -298,18 +295,15 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }

@@ -133,6 +133,11 @@ public class TutorialTests : SceneTest
         Assert.True(game.TutorialsSteps[4].activeSelf);
         ui.TOkButton();
         Enter("Gas");
+        bus.gas = 0.5f;
+        Cash = 5;
+        ui.GasStationFunction();
+        Assert.Equal(0.6f, bus.gas, 4);
+        Assert.Equal(5, Cash);
         Exit("Gas");
         Assert.True(game.TutorialsSteps[5].activeSelf && game.tutorialColliders[2].activeSelf);
         Assert.Equal(6, game.TutorialSteps);
