@@ -273,14 +273,14 @@ public class BusController : MonoBehaviour
 
         // Fuel burns only while the engine runs, in fraction of a full tank per second. At speed
         // 100 or more a full tank lasts 1/0.008 = 125 s. From 10 to under 100 it lasts 200 s. At
-        // idle (9 or less) it lasts 2000 s.
+        // idle (under 10) it lasts 2000 s.
         if (S_RccCarController[GlobalValues.activebus].engineRunning)
         {
             if (S_RccCarController[GlobalValues.activebus].speed >= 100)
                 gas -= 0.008f * Time.deltaTime;
             else if (S_RccCarController[GlobalValues.activebus].speed >= 10)
                 gas -= 0.005f * Time.deltaTime;
-            else if (S_RccCarController[GlobalValues.activebus].speed <= 9)
+            else if (S_RccCarController[GlobalValues.activebus].speed < 10)
                 gas -= 0.0005f * Time.deltaTime;
         }
     }

@@ -1072,8 +1072,9 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[13].SetActive(true);
         busStopInspoint[11].SetActive(true);
         busStopInspoint[54].SetActive(true);
-        // Stand points 1 and 2 are enabled while meshes are placed at stands 0 and 1. Completion
+        // Stand points 0 to 2 are enabled while meshes are placed at stands 0 and 1. Completion
         // checks stand flags 0 and 1.
+        BusStandPoints[0].SetActive(true);
         BusStandPoints[1].SetActive(true);
         BusStandPoints[2].SetActive(true);
 
@@ -1404,12 +1405,12 @@ public class GameManageR : MonoBehaviour
                 Lights[z].SetActive(true);
             }
         }
-        // The listener is re-enabled every frame while audio is On and the pause menu is closed. A
-        // listener disabled elsewhere stays off only while the pause menu is open or the setting
-        // is Off.
+        // The listener is re-enabled every frame while audio is On, the pause menu is closed and
+        // the mode is not MiniMap. A listener disabled elsewhere stays off only while the pause
+        // menu is open, in MiniMap mode or while the setting is Off.
         if (PlayerPrefs.GetString("Audio") == "On")
         {
-            if (!S_gameUIManager.pauseMenu.activeSelf)
+            if (!S_gameUIManager.pauseMenu.activeSelf && GlobalValues.GameMode != "MiniMap")
             {
                 FindObjectOfType<AudioListener>().enabled = true;
             }

@@ -68,7 +68,7 @@ public class GameUIManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// Ad callbacks are subscribed here and never removed in this component.
+	/// Ad callbacks are subscribed here and removed in OnDestroy.
 	/// </summary>
 	void Awake(){
 		if (!GoogleMobileAd.IsInited) {
@@ -154,10 +154,19 @@ public class GameUIManager : MonoBehaviour {
 	void Start(){
 		
 	}
+	void OnDestroy(){
+		GoogleMobileAd.controller.OnRewarded -= OnRewardedV;
+		GoogleMobileAd.controller.OnRewardedVideoLoaded -= OnRewardVideoLoaded;
+		GoogleMobileAd.controller.OnRewardedVideoAdClosed -= OnRewardedClosed;
+	}
 	/// <summary>
-	/// Preloading after a close keeps the RV buttons usable even when no reward was granted.
+	/// Preloading after a close keeps the RV buttons usable even when no reward was granted. A
+	/// request that the closed video did not reward ends with it.
 	/// </summary>
 	public void OnRewardedClosed(){
+		for (int i = 0; i < 3; i++) {
+			ROS [i] = false;
+		}
 		GoogleMobileAd.LoadRewardedVideo ();
 	}
 	/// <summary>
@@ -948,9 +957,6 @@ public class GameUIManager : MonoBehaviour {
 			S_gameManger.currentXp += 250;
 			PlayerPrefs.SetFloat ("GameCash", PlayerPrefs.GetFloat ("GameCash") + 20);
 			S_gameManger.CurrentCoins += 20;
-			// KillOrStartEngine is called here and again for the active bus at the end of this
-			// branch.
-			S_rccController [GlobalValues.activebus].KillOrStartEngine ();
 			DoorSts = "Close";
 			if (GlobalValues.activebus == 0) {
 				// Up to five passenger slots are cleared, so the passenger arrays need at least 5
@@ -1043,10 +1049,10 @@ public class GameUIManager : MonoBehaviour {
 		ROSPanel.SetActive (true);
 	}
 	public void GasStationFunction(){
-		if (!S_rccController [GlobalValues.activebus].engineRunning) {
-			// Each press costs 1 cash. Within 0.1 of full, the tank is topped to exactly 1;
-			// otherwise it gains 0.1. For example, 0.35 becomes 0.45, and 0.95 becomes 1. A full
-			// tank does nothing.
+		if (!S_rccController [GlobalValues.activebus].engineRunning && (GlobalValues.GameMode == "Tutorial" || PlayerPrefs.GetFloat ("GameCash") >= 1)) {
+			// Each press costs 1 cash, free in the tutorial; without the cash nothing happens.
+			// Within 0.1 of full, the tank is topped to exactly 1; otherwise it gains 0.1. For
+			// example, 0.35 becomes 0.45, and 0.95 becomes 1. A full tank does nothing.
 			if (S_busController [GlobalValues.activebus].gas >= 0.9f && S_busController [GlobalValues.activebus].gas != 1) {
 				if (PlayerPrefs.GetString ("Audio") == "On") {
 					AudioSource.PlayClipAtPoint (CashRegister, S_gameManger.Bus [GlobalValues.activebus].transform.position);
@@ -1186,10 +1192,11 @@ public class GameUIManager : MonoBehaviour {
 			// 253,141,6 is the orange shown while an indicator is active. Alpha 255 makes
 			// BlinkRight start on its "1" branch.
 			image.color = new Color32 (253, 141, 6, 255);
-			StartCoroutine (BlinkRight ());
+			StopBlinking ();
+			blink = StartCoroutine (BlinkRight ());
 		} else {
 			// Turning off silences the looping indicator clip on the active bus's audio source and
-			// stops all coroutines on this component through StopBlinking.
+			// stops the blinking through StopBlinking.
 			audiolistener [ GlobalValues.activebus ].GetComponent<AudioSource> ().enabled = false;
 			IndicatorRightButton.image.overrideSprite = rightGearUpImage;
 			image.color = new Color32 (255, 255, 255, 255);
@@ -1215,7 +1222,8 @@ public class GameUIManager : MonoBehaviour {
 			image = leftIndicatorImage;
 			IndicatorLeftButton.image.overrideSprite = leftGearDownImage;
 			image.color = new Color32 (253, 141, 6, 255);
-			StartCoroutine (BlinkLeft ());
+			StopBlinking ();
+			blink = StartCoroutine (BlinkLeft ());
 		} else {
 			audiolistener [ GlobalValues.activebus ].GetComponent<AudioSource> ().enabled = false;
 			IndicatorLeftButton.image.overrideSprite = leftGearupImage;
@@ -1224,12 +1232,18 @@ public class GameUIManager : MonoBehaviour {
 			leftIndicatorSts = true;
 		}
 	}
+	// The running BlinkLeft or BlinkRight.
+	Coroutine blink;
 	/// <summary>
-	/// StopAllCoroutines ends every coroutine on this component, not only the blinkers. Any pending
-	/// GateCloseLeft/GateCloseRight wait or running loading coroutine is stopped as well.
+	/// Ends the running blinker and puts both lights out. Other coroutines, such as a pending gate
+	/// close, go on.
 	/// </summary>
 	private void StopBlinking() {
-		StopAllCoroutines();
+		if (blink != null) {
+			StopCoroutine (blink);
+		}
+		leftLight [ GlobalValues.activebus ].intensity = 0;
+		rightLight [ GlobalValues.activebus ].intensity = 0;
 	}
 	/// <summary>
 	/// Blinks by toggling the indicator image's alpha between 0 and 1 every 0.2 seconds and
@@ -1299,8 +1313,8 @@ public class GameUIManager : MonoBehaviour {
 				PlayerPrefs.SetInt ("Level1", PlayerPrefs.GetInt ("Level1") + 1);
 				PlayerPrefs.SetFloat ("Route", PlayerPrefs.GetFloat ("Route") + 0.06666667f);
 			} else if (!LevelButtons1 [5].interactable && S_gameManger.LevelCheck[4]) {
-				// This branch raises Level1 without adding to Route, unlike its neighbours.
 				PlayerPrefs.SetInt ("Level1", PlayerPrefs.GetInt ("Level1") + 1);
+				PlayerPrefs.SetFloat ("Route", PlayerPrefs.GetFloat ("Route") + 0.06666667f);
 			} else if (S_gameManger.LevelCheck[5]) {
 				if (PlayerPrefs.GetInt ("Level2") <= 0) {
 					PlayerPrefs.SetInt ("Level2", 1);
@@ -1461,10 +1475,11 @@ public class GameUIManager : MonoBehaviour {
 				PlayerPrefs.SetFloat ("Route", PlayerPrefs.GetFloat ("Route") + 0.06666667f);
 			} else if (!LevelButtons1 [5].interactable && S_gameManger.LevelCheck[4]) {
 				PlayerPrefs.SetInt ("Level1", PlayerPrefs.GetInt ("Level1") + 1);
-			} else if (S_gameManger.LevelCheck[5]) {
 				PlayerPrefs.SetFloat ("Route", PlayerPrefs.GetFloat ("Route") + 0.06666667f);
+			} else if (S_gameManger.LevelCheck[5]) {
 				if (PlayerPrefs.GetInt ("Level2") <= 0) {
 					PlayerPrefs.SetInt ("Level2", 1);
+					PlayerPrefs.SetFloat ("Route", PlayerPrefs.GetFloat ("Route") + 0.06666667f);
 				}
 			}
 		} else if (GlobalValues.RouteMode == "Two") {
@@ -1478,9 +1493,9 @@ public class GameUIManager : MonoBehaviour {
 				PlayerPrefs.SetFloat ("Route", PlayerPrefs.GetFloat ("Route") + 0.06666667f);
 				PlayerPrefs.SetInt ("Level2", PlayerPrefs.GetInt ("Level2") + 1);
 			} else if ( S_gameManger.LevelCheck[9]) {
-				PlayerPrefs.SetFloat ("Route", PlayerPrefs.GetFloat ("Route") + 0.06666667f);
 				if (PlayerPrefs.GetInt ("Level3") <= 0) {
 					PlayerPrefs.SetInt ("Level3", 1);
+					PlayerPrefs.SetFloat ("Route", PlayerPrefs.GetFloat ("Route") + 0.06666667f);
 				}
 			}
 		} else if (GlobalValues.RouteMode == "Three") {
@@ -1524,7 +1539,6 @@ public class GameUIManager : MonoBehaviour {
 		GearCheck = "gas";
 		GlobalValues.LevelReload = "Yes";
 		PlayerPrefs.SetString ("levelReload","Yes");
-		SceneManager.LoadScene (1);
 		StartCoroutine (LoadScene());
 		if (GearDown.activeSelf) {
 			GearDown.SetActive (false);
@@ -1706,14 +1720,15 @@ public class GameUIManager : MonoBehaviour {
 
 		// The warning loop starts when health or fuel is at 0.2 or below. It stops once either
 		// value is at least 0.25 and neither is at 0.2 or below. Between 0.2 and 0.25 nothing
-		// changes, which keeps it from flickering.
+		// changes, which keeps it from flickering. Only the warning clip is stopped, so the
+		// indicator's clip plays on.
 		if(S_busController [GlobalValues.activebus].BusHealth <= 0.2f || S_busController [GlobalValues.activebus].gas <= 0.2f){
 			if (PlayerPrefs.GetString ("Audio") == "On") {
 				audiolistener [GlobalValues.activebus].GetComponent<AudioSource>().clip = warningSound;
 				audiolistener [GlobalValues.activebus].GetComponent<AudioSource>().loop = true;
 				audiolistener [GlobalValues.activebus].GetComponent<AudioSource>().enabled = true;
 			}
-		}else if(S_busController [GlobalValues.activebus].BusHealth >= 0.25f || S_busController [GlobalValues.activebus].gas >= 0.25f) {
+		}else if((S_busController [GlobalValues.activebus].BusHealth >= 0.25f || S_busController [GlobalValues.activebus].gas >= 0.25f) && audiolistener [GlobalValues.activebus].GetComponent<AudioSource>().clip == warningSound) {
 			audiolistener [GlobalValues.activebus].GetComponent<AudioSource>().enabled = false;
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for the ad plugin, GoogleMobileAd. No ad is drawn and nothing is fetched: like an ad
 // network's test ads, a requested video is announced as loaded on the next frame, and a shown video
-// is watched to its end, its reward and then its close arriving on the next frame.
+// is watched to its end, its reward and then its close arriving on the next frame, unless the user
+// closes it early (closeNextEarly): then only the close arrives.
 using System;
 using UnityEngine;
 
@@ -16,6 +17,7 @@ public static class GoogleMobileAd
 
     public static void LoadRewardedVideo()
     {
+        controller.VideosRequested++;
         Engine.NextFrame(controller.Loaded);
     }
 
@@ -30,28 +32,22 @@ public class AdController
     public event Action<string, int> OnRewarded;
     public event Action OnRewardedVideoLoaded;
     public event Action OnRewardedVideoAdClosed;
-    public int InterstitialsShown;
+    public int InterstitialsShown, VideosRequested;
+    public bool closeNextEarly;
 
     internal void Loaded()
     {
-        Raise(OnRewardedVideoLoaded);
+        OnRewardedVideoLoaded?.Invoke();
     }
 
     public void ShowRewardedVideo()
     {
+        bool early = closeNextEarly;
+        closeNextEarly = false;
         Engine.NextFrame(() =>
         {
-            Raise(OnRewarded, "Reward", 1);
-            Raise(OnRewardedVideoAdClosed);
+            if (!early) OnRewarded?.Invoke("Reward", 1);
+            OnRewardedVideoAdClosed?.Invoke();
         });
-    }
-
-    // Handlers of a scene that has since been unloaded are passed over, so that the plugin keeps
-    // working for the scene loaded after it.
-    static void Raise(Delegate handlers, params object[] args)
-    {
-        if (handlers == null) return;
-        foreach (var handler in handlers.GetInvocationList())
-            if (!(handler.Target is Component c) || !c.gameObject.destroyed) handler.DynamicInvoke(args);
     }
 }

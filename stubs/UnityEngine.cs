@@ -40,8 +40,8 @@ namespace UnityEngine
         /// <summary>Starts afresh: no scene, no coroutines, no keys, time running.</summary>
         public static void Reset()
         {
-            foreach (var o in objects) o.destroyed = true;
-            objects.Clear(); coroutines.Clear(); nextFrame.Clear(); held.Clear(); released.Clear();
+            Unload();
+            coroutines.Clear(); nextFrame.Clear(); held.Clear(); released.Clear();
             pendingScene = -1; pendingAsync = null; activeScene = "";
             Time.timeScale = 1; Time.time = 0;
         }
@@ -85,12 +85,20 @@ namespace UnityEngine
                 .OfType<MonoBehaviour>().Where(b => b.enabled && b.awakened && !b.gameObject.destroyed && b.gameObject.activeSelf);
         }
 
+        /// <summary>Destroys every object of the scene; OnDestroy runs on each behaviour that woke.</summary>
+        static void Unload()
+        {
+            foreach (var b in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.awakened).ToArray())
+                b.Call("OnDestroy");
+            foreach (var o in objects) o.destroyed = true;
+            objects.Clear();
+        }
+
         static void Load()
         {
             var scene = scenes[pendingScene];
             pendingScene = -1;
-            foreach (var o in objects) o.destroyed = true;
-            objects.Clear();
+            Unload();
             coroutines.Clear();
             activeScene = scene.Key;
             building = true;
@@ -239,6 +247,11 @@ namespace UnityEngine
             Engine.coroutines.Add(c);
             c.Step();
             return c;
+        }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.done = true;
         }
 
         public void StopAllCoroutines()

@@ -181,6 +181,10 @@ public class RouteStartTests : SceneTest
         Assert.Equal(game.BusStandPoints[3].transform.position.x + 5, game.Bus[0].transform.position.x);
         Assert.True(game.BusStandPoints[6].activeSelf && game.LevelCheck[12]);
         Assert.Equal(3, System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "busStandStopMesh(Clone)").Length);
+
+        Load();
+        game.Level11();
+        Assert.True(game.BusStandPoints[0].activeSelf && game.BusStandPoints[2].activeSelf);
     }
 }
 

@@ -95,6 +95,14 @@ public class RewardedVideoTests : SceneTest
 
         ui.ROSGasRV();
         Assert.False(ui.ROS[1]);
+
+        GoogleMobileAd.controller.closeNextEarly = true;
+        ui.ROSRescueRV();
+        Frames(1);
+        bus.gas = 0;
+        ui.ROSGasRV();
+        Frames(1);
+        Assert.Equal(0.5f, bus.gas);
     }
 
     [Fact]
@@ -104,10 +112,12 @@ public class RewardedVideoTests : SceneTest
         Route(3);
         ui.RestartButton();
         Frames(2);
+        int requested = GoogleMobileAd.controller.VideosRequested;
         bus.gas = 0;
         ui.ROSGasRV();
         Frames(1);
         Assert.Equal(0.5f, bus.gas);
+        Assert.Equal(requested + 2, GoogleMobileAd.controller.VideosRequested);
     }
 }
 
@@ -202,12 +212,16 @@ public class IndicatorTests : SceneTest
         Load();
         Route(1);
         ui.rightIndicator();
+        Seconds(0.22f);
         ui.LeftIndicatorButton();
         Assert.True(ui.rightIndicatorSts && !ui.leftIndicatorSts);
         Assert.Equal(Color.white, ui.rightIndicatorImage.color);
         Assert.Equal(ui.rightGearUpImage, ui.IndicatorRightButton.image.overrideSprite);
         Assert.Equal(ui.leftGearDownImage, ui.IndicatorLeftButton.image.overrideSprite);
-        Assert.Equal(0, ui.leftLight[0].intensity);
+        Assert.Equal(0, ui.leftLight[0].intensity + ui.rightLight[0].intensity);
+        Seconds(0.22f);
+        Assert.Equal(1, ui.leftLight[0].intensity);
+        Assert.Equal(0, ui.rightLight[0].intensity);
     }
 }
 
