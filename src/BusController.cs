@@ -83,8 +83,7 @@ public class BusController : MonoBehaviour
     {
         var hit = new RaycastHit();
         var ray = new Ray(transform.position, transform.TransformDirection(Vector3.right));
-        // TowardDistance is computed but never read. The ray has no length limit.
-        Vector3 TowardDistance = transform.TransformDirection(Vector3.right) * 2f;
+        // The ray has no length limit.
         // Debug.DrawRay uses world right, not the bus's local right, so the drawn line can point a
         // different way from the real ray.
         Debug.DrawRay(gameObject.transform.position, Vector3.right, Color.blue, 2f);

@@ -12,6 +12,6 @@ public class CamFollow : MonoBehaviour
     /// LateUpdate runs after every Update, so this frame's target movement is copied.
     /// </summary>
     void LateUpdate() {
-        transform.position = new Vector3 (Target.transform.position.x, Target.transform.position.y, Target.transform.position.z);
+        transform.position = Target.transform.position;
     }
 }

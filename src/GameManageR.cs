@@ -500,7 +500,7 @@ public class GameManageR : MonoBehaviour
 
         // The mesh is instantiated at the stop point's position and rotation and is not kept in a
         // field, so it stays in the scene until the scene is unloaded.
-        GameObject BusStopMeshc = Instantiate(BusStopMesh, busStopInspoint[12].transform.position, busStopInspoint[12].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[12].transform.position, busStopInspoint[12].transform.rotation);
 
         TutorialsSteps[0].SetActive(true);
         tutorialMaps[0].SetActive(true);
@@ -591,14 +591,14 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[6].SetActive(true);
         busStopInspoint[34].SetActive(true);
 
-        GameObject BusStopMesh1 = Instantiate(BusStopMesh, busStopInspoint[12].transform.position, busStopInspoint[12].transform.rotation);
-        GameObject BusStopMesh2 = Instantiate(BusStopMesh, busStopInspoint[11].transform.position, busStopInspoint[11].transform.rotation);
-        GameObject BusStopMesh3 = Instantiate(BusStopMesh, busStopInspoint[37].transform.position, busStopInspoint[37].transform.rotation);
-        GameObject BusStopMesh4 = Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
-        GameObject BusStopMesh5 = Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
-        GameObject BusStopMesh6 = Instantiate(BusStopMesh, busStopInspoint[45].transform.position, busStopInspoint[45].transform.rotation);
-        GameObject BusStopMesh7 = Instantiate(BusStopMesh, busStopInspoint[6].transform.position, busStopInspoint[6].transform.rotation);
-        GameObject BusStopMesh8 = Instantiate(BusStopMesh, busStopInspoint[34].transform.position, busStopInspoint[34].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[12].transform.position, busStopInspoint[12].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[11].transform.position, busStopInspoint[11].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[37].transform.position, busStopInspoint[37].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[45].transform.position, busStopInspoint[45].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[6].transform.position, busStopInspoint[6].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[34].transform.position, busStopInspoint[34].transform.rotation);
         // LevelCheck index is the level number minus one.
         LevelCheck[0] = true;
         
@@ -636,15 +636,15 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[35].SetActive(true);
         busStopInspoint[38].SetActive(true);
 
-        GameObject BusStopMesh9 = Instantiate(BusStopMesh, busStopInspoint[17].transform.position, busStopInspoint[17].transform.rotation);
-        GameObject BusStopMesh10 = Instantiate(BusStopMesh, busStopInspoint[16].transform.position, busStopInspoint[16].transform.rotation);
-        GameObject BusStopMesh11 = Instantiate(BusStopMesh, busStopInspoint[1].transform.position, busStopInspoint[1].transform.rotation);
-        GameObject BusStopMesh12 = Instantiate(BusStopMesh, busStopInspoint[3].transform.position, busStopInspoint[3].transform.rotation);
-        GameObject BusStopMesh13 = Instantiate(BusStopMesh, busStopInspoint[45].transform.position, busStopInspoint[45].transform.rotation);
-        GameObject BusStopMesh14 = Instantiate(BusStopMesh, busStopInspoint[6].transform.position, busStopInspoint[6].transform.rotation);
-        GameObject BusStopMesh15 = Instantiate(BusStopMesh, busStopInspoint[34].transform.position, busStopInspoint[34].transform.rotation);
-        GameObject BusStopMesh16 = Instantiate(BusStopMesh, busStopInspoint[35].transform.position, busStopInspoint[35].transform.rotation);
-        GameObject BusStopMesh17 = Instantiate(BusStopMesh, busStopInspoint[38].transform.position, busStopInspoint[38].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[17].transform.position, busStopInspoint[17].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[16].transform.position, busStopInspoint[16].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[1].transform.position, busStopInspoint[1].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[3].transform.position, busStopInspoint[3].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[45].transform.position, busStopInspoint[45].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[6].transform.position, busStopInspoint[6].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[34].transform.position, busStopInspoint[34].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[35].transform.position, busStopInspoint[35].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[38].transform.position, busStopInspoint[38].transform.rotation);
         LevelCheck[1] = true;
     }
     public void Level3()
@@ -683,18 +683,18 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[47].SetActive(true);
         busStopInspoint[4].SetActive(true);
 
-        GameObject BusStopMesh18 = Instantiate(BusStopMesh, busStopInspoint[1].transform.position, busStopInspoint[1].transform.rotation);
-        GameObject BusStopMesh19 = Instantiate(BusStopMesh, busStopInspoint[31].transform.position, busStopInspoint[31].transform.rotation);
-        GameObject BusStopMesh20 = Instantiate(BusStopMesh, busStopInspoint[20].transform.position, busStopInspoint[20].transform.rotation);
-        GameObject BusStopMesh21 = Instantiate(BusStopMesh, busStopInspoint[46].transform.position, busStopInspoint[46].transform.rotation);
-        GameObject BusStopMesh22 = Instantiate(BusStopMesh, busStopInspoint[5].transform.position, busStopInspoint[5].transform.rotation);
-        GameObject BusStopMesh23 = Instantiate(BusStopMesh, busStopInspoint[7].transform.position, busStopInspoint[7].transform.rotation);
-        GameObject BusStopMesh24 = Instantiate(BusStopMesh, busStopInspoint[17].transform.position, busStopInspoint[17].transform.rotation);
-        GameObject BusStopMesh25 = Instantiate(BusStopMesh, busStopInspoint[16].transform.position, busStopInspoint[16].transform.rotation);
-        GameObject BusStopMesh26 = Instantiate(BusStopMesh, busStopInspoint[14].transform.position, busStopInspoint[14].transform.rotation);
-        GameObject BusStopMesh27 = Instantiate(BusStopMesh, busStopInspoint[13].transform.position, busStopInspoint[13].transform.rotation);
-        GameObject BusStopMesh28 = Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
-        GameObject BusStopMesh29 = Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[1].transform.position, busStopInspoint[1].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[31].transform.position, busStopInspoint[31].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[20].transform.position, busStopInspoint[20].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[46].transform.position, busStopInspoint[46].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[5].transform.position, busStopInspoint[5].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[7].transform.position, busStopInspoint[7].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[17].transform.position, busStopInspoint[17].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[16].transform.position, busStopInspoint[16].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[14].transform.position, busStopInspoint[14].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[13].transform.position, busStopInspoint[13].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
         LevelCheck[2] = true;
     }
     public void Level4()
@@ -727,14 +727,14 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[27].SetActive(true);
         busStopInspoint[39].SetActive(true);
 
-        GameObject BusStopMesh30 = Instantiate(BusStopMesh, busStopInspoint[34].transform.position, busStopInspoint[34].transform.rotation);
-        GameObject BusStopMesh31 = Instantiate(BusStopMesh, busStopInspoint[5].transform.position, busStopInspoint[5].transform.rotation);
-        GameObject BusStopMesh32 = Instantiate(BusStopMesh, busStopInspoint[31].transform.position, busStopInspoint[31].transform.rotation);
-        GameObject BusStopMesh33 = Instantiate(BusStopMesh, busStopInspoint[20].transform.position, busStopInspoint[20].transform.rotation);
-        GameObject BusStopMesh34 = Instantiate(BusStopMesh, busStopInspoint[10].transform.position, busStopInspoint[10].transform.rotation);
-        GameObject BusStopMesh35 = Instantiate(BusStopMesh, busStopInspoint[38].transform.position, busStopInspoint[38].transform.rotation);
-        GameObject BusStopMesh36 = Instantiate(BusStopMesh, busStopInspoint[27].transform.position, busStopInspoint[27].transform.rotation);
-        GameObject BusStopMesh37 = Instantiate(BusStopMesh, busStopInspoint[39].transform.position, busStopInspoint[39].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[34].transform.position, busStopInspoint[34].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[5].transform.position, busStopInspoint[5].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[31].transform.position, busStopInspoint[31].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[20].transform.position, busStopInspoint[20].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[10].transform.position, busStopInspoint[10].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[38].transform.position, busStopInspoint[38].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[27].transform.position, busStopInspoint[27].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[39].transform.position, busStopInspoint[39].transform.rotation);
         LevelCheck[3] = true;
     }
     public void Level5()
@@ -770,17 +770,17 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[45].SetActive(true);
         busStopInspoint[6].SetActive(true);
 
-        GameObject BusStopMesh38 = Instantiate(BusStopMesh, busStopInspoint[42].transform.position, busStopInspoint[42].transform.rotation);
-        GameObject BusStopMesh39 = Instantiate(BusStopMesh, busStopInspoint[43].transform.position, busStopInspoint[43].transform.rotation);
-        GameObject BusStopMesh40 = Instantiate(BusStopMesh, busStopInspoint[31].transform.position, busStopInspoint[31].transform.rotation);
-        GameObject BusStopMesh41 = Instantiate(BusStopMesh, busStopInspoint[20].transform.position, busStopInspoint[20].transform.rotation);
-        GameObject BusStopMesh42 = Instantiate(BusStopMesh, busStopInspoint[29].transform.position, busStopInspoint[29].transform.rotation);
-        GameObject BusStopMesh43 = Instantiate(BusStopMesh, busStopInspoint[11].transform.position, busStopInspoint[11].transform.rotation);
-        GameObject BusStopMesh44 = Instantiate(BusStopMesh, busStopInspoint[36].transform.position, busStopInspoint[36].transform.rotation);
-        GameObject BusStopMesh45 = Instantiate(BusStopMesh, busStopInspoint[46].transform.position, busStopInspoint[46].transform.rotation);
-        GameObject BusStopMesh46 = Instantiate(BusStopMesh, busStopInspoint[5].transform.position, busStopInspoint[5].transform.rotation);
-        GameObject BusStopMesh47 = Instantiate(BusStopMesh, busStopInspoint[45].transform.position, busStopInspoint[45].transform.rotation);
-        GameObject BusStopMesh48 = Instantiate(BusStopMesh, busStopInspoint[6].transform.position, busStopInspoint[6].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[42].transform.position, busStopInspoint[42].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[43].transform.position, busStopInspoint[43].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[31].transform.position, busStopInspoint[31].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[20].transform.position, busStopInspoint[20].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[29].transform.position, busStopInspoint[29].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[11].transform.position, busStopInspoint[11].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[36].transform.position, busStopInspoint[36].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[46].transform.position, busStopInspoint[46].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[5].transform.position, busStopInspoint[5].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[45].transform.position, busStopInspoint[45].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[6].transform.position, busStopInspoint[6].transform.rotation);
         LevelCheck[4] = true;
     }
 
@@ -818,18 +818,18 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[44].SetActive(true);
         busStopInspoint[28].SetActive(true);
 
-        GameObject BusStopMesh49 = Instantiate(BusStopMesh, busStopInspoint[17].transform.position, busStopInspoint[17].transform.rotation);
-        GameObject BusStopMesh50 = Instantiate(BusStopMesh, busStopInspoint[33].transform.position, busStopInspoint[33].transform.rotation);
-        GameObject BusStopMesh51 = Instantiate(BusStopMesh, busStopInspoint[34].transform.position, busStopInspoint[34].transform.rotation);
-        GameObject BusStopMesh52 = Instantiate(BusStopMesh, busStopInspoint[32].transform.position, busStopInspoint[32].transform.rotation);
-        GameObject BusStopMesh53 = Instantiate(BusStopMesh, busStopInspoint[19].transform.position, busStopInspoint[19].transform.rotation);
-        GameObject BusStopMesh54 = Instantiate(BusStopMesh, busStopInspoint[9].transform.position, busStopInspoint[9].transform.rotation);
-        GameObject BusStopMesh55 = Instantiate(BusStopMesh, busStopInspoint[38].transform.position, busStopInspoint[38].transform.rotation);
-        GameObject BusStopMesh56 = Instantiate(BusStopMesh, busStopInspoint[40].transform.position, busStopInspoint[40].transform.rotation);
-        GameObject BusStopMesh57 = Instantiate(BusStopMesh, busStopInspoint[41].transform.position, busStopInspoint[41].transform.rotation);
-        GameObject BusStopMesh58 = Instantiate(BusStopMesh, busStopInspoint[43].transform.position, busStopInspoint[43].transform.rotation);
-        GameObject BusStopMesh59 = Instantiate(BusStopMesh, busStopInspoint[44].transform.position, busStopInspoint[44].transform.rotation);
-        GameObject BusStopMesh60 = Instantiate(BusStopMesh, busStopInspoint[28].transform.position, busStopInspoint[28].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[17].transform.position, busStopInspoint[17].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[33].transform.position, busStopInspoint[33].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[34].transform.position, busStopInspoint[34].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[32].transform.position, busStopInspoint[32].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[19].transform.position, busStopInspoint[19].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[9].transform.position, busStopInspoint[9].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[38].transform.position, busStopInspoint[38].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[40].transform.position, busStopInspoint[40].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[41].transform.position, busStopInspoint[41].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[43].transform.position, busStopInspoint[43].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[44].transform.position, busStopInspoint[44].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[28].transform.position, busStopInspoint[28].transform.rotation);
 
         LevelCheck[5] = true;
     }
@@ -867,18 +867,18 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[47].SetActive(true);
         busStopInspoint[4].SetActive(true);
 
-        GameObject BusStopMesh61 = Instantiate(BusStopMesh, busStopInspoint[11].transform.position, busStopInspoint[11].transform.rotation);
-        GameObject BusStopMesh62 = Instantiate(BusStopMesh, busStopInspoint[26].transform.position, busStopInspoint[26].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[11].transform.position, busStopInspoint[11].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[26].transform.position, busStopInspoint[26].transform.rotation);
         // Indices 21 to 25 take busStandStopMesh in every level that uses them.
-        GameObject BusStopMesh63 = Instantiate(busStandStopMesh, busStopInspoint[21].transform.position, busStopInspoint[21].transform.rotation);
-        GameObject BusStopMesh64 = Instantiate(busStandStopMesh, busStopInspoint[22].transform.position, busStopInspoint[22].transform.rotation);
-        GameObject BusStopMesh65 = Instantiate(busStandStopMesh, busStopInspoint[23].transform.position, busStopInspoint[23].transform.rotation);
-        GameObject BusStopMesh66 = Instantiate(busStandStopMesh, busStopInspoint[24].transform.position, busStopInspoint[24].transform.rotation);
-        GameObject BusStopMesh67 = Instantiate(busStandStopMesh, busStopInspoint[25].transform.position, busStopInspoint[25].transform.rotation);
-        GameObject BusStopMesh68 = Instantiate(BusStopMesh, busStopInspoint[53].transform.position, busStopInspoint[53].transform.rotation);
-        GameObject BusStopMesh69 = Instantiate(BusStopMesh, busStopInspoint[36].transform.position, busStopInspoint[36].transform.rotation);
-        GameObject BusStopMesh70 = Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
-        GameObject BusStopMesh71 = Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[21].transform.position, busStopInspoint[21].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[22].transform.position, busStopInspoint[22].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[23].transform.position, busStopInspoint[23].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[24].transform.position, busStopInspoint[24].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[25].transform.position, busStopInspoint[25].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[53].transform.position, busStopInspoint[53].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[36].transform.position, busStopInspoint[36].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
         LevelCheck[6] = true;
     }
     public void Level8()
@@ -915,17 +915,17 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[27].SetActive(true);
 
 
-        GameObject BusStopMesh72 = Instantiate(BusStopMesh, busStopInspoint[32].transform.position, busStopInspoint[32].transform.rotation);
-        GameObject BusStopMesh73 = Instantiate(BusStopMesh, busStopInspoint[35].transform.position, busStopInspoint[35].transform.rotation);
-        GameObject BusStopMesh74 = Instantiate(BusStopMesh, busStopInspoint[26].transform.position, busStopInspoint[26].transform.rotation);
-        GameObject BusStopMesh75 = Instantiate(busStandStopMesh, busStopInspoint[21].transform.position, busStopInspoint[21].transform.rotation);
-        GameObject BusStopMesh76 = Instantiate(busStandStopMesh, busStopInspoint[22].transform.position, busStopInspoint[22].transform.rotation);
-        GameObject BusStopMesh77 = Instantiate(busStandStopMesh, busStopInspoint[23].transform.position, busStopInspoint[23].transform.rotation);
-        GameObject BusStopMesh78 = Instantiate(busStandStopMesh, busStopInspoint[24].transform.position, busStopInspoint[24].transform.rotation);
-        GameObject BusStopMesh79 = Instantiate(busStandStopMesh, busStopInspoint[25].transform.position, busStopInspoint[25].transform.rotation);
-        GameObject BusStopMesh80 = Instantiate(BusStopMesh, busStopInspoint[53].transform.position, busStopInspoint[53].transform.rotation);
-        GameObject BusStopMesh81 = Instantiate(BusStopMesh, busStopInspoint[36].transform.position, busStopInspoint[36].transform.rotation);
-        GameObject BusStopMesh82 = Instantiate(BusStopMesh, busStopInspoint[27].transform.position, busStopInspoint[27].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[32].transform.position, busStopInspoint[32].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[35].transform.position, busStopInspoint[35].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[26].transform.position, busStopInspoint[26].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[21].transform.position, busStopInspoint[21].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[22].transform.position, busStopInspoint[22].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[23].transform.position, busStopInspoint[23].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[24].transform.position, busStopInspoint[24].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[25].transform.position, busStopInspoint[25].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[53].transform.position, busStopInspoint[53].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[36].transform.position, busStopInspoint[36].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[27].transform.position, busStopInspoint[27].transform.rotation);
         LevelCheck[7] = true;
     }
 
@@ -967,22 +967,22 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[47].SetActive(true);
         busStopInspoint[4].SetActive(true);
 
-        GameObject BusStopMesh83 = Instantiate(BusStopMesh, busStopInspoint[0].transform.position, busStopInspoint[0].transform.rotation);
-        GameObject BusStopMesh84 = Instantiate(BusStopMesh, busStopInspoint[2].transform.position, busStopInspoint[2].transform.rotation);
-        GameObject BusStopMesh85 = Instantiate(BusStopMesh, busStopInspoint[44].transform.position, busStopInspoint[44].transform.rotation);
-        GameObject BusStopMesh86 = Instantiate(BusStopMesh, busStopInspoint[33].transform.position, busStopInspoint[33].transform.rotation);
-        GameObject BusStopMesh87 = Instantiate(BusStopMesh, busStopInspoint[18].transform.position, busStopInspoint[18].transform.rotation);
-        GameObject BusStopMesh88 = Instantiate(BusStopMesh, busStopInspoint[35].transform.position, busStopInspoint[35].transform.rotation);
-        GameObject BusStopMesh89 = Instantiate(BusStopMesh, busStopInspoint[26].transform.position, busStopInspoint[26].transform.rotation);
-        GameObject BusStopMesh90 = Instantiate(busStandStopMesh, busStopInspoint[21].transform.position, busStopInspoint[21].transform.rotation);
-        GameObject BusStopMesh91 = Instantiate(busStandStopMesh, busStopInspoint[22].transform.position, busStopInspoint[22].transform.rotation);
-        GameObject BusStopMesh92 = Instantiate(busStandStopMesh, busStopInspoint[23].transform.position, busStopInspoint[23].transform.rotation);
-        GameObject BusStopMesh93 = Instantiate(busStandStopMesh, busStopInspoint[24].transform.position, busStopInspoint[24].transform.rotation);
-        GameObject BusStopMesh94 = Instantiate(busStandStopMesh, busStopInspoint[25].transform.position, busStopInspoint[25].transform.rotation);
-        GameObject BusStopMesh95 = Instantiate(BusStopMesh, busStopInspoint[53].transform.position, busStopInspoint[53].transform.rotation);
-        GameObject BusStopMesh96 = Instantiate(BusStopMesh, busStopInspoint[37].transform.position, busStopInspoint[37].transform.rotation);
-        GameObject BusStopMesh97 = Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
-        GameObject BusStopMesh98 = Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[0].transform.position, busStopInspoint[0].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[2].transform.position, busStopInspoint[2].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[44].transform.position, busStopInspoint[44].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[33].transform.position, busStopInspoint[33].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[18].transform.position, busStopInspoint[18].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[35].transform.position, busStopInspoint[35].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[26].transform.position, busStopInspoint[26].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[21].transform.position, busStopInspoint[21].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[22].transform.position, busStopInspoint[22].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[23].transform.position, busStopInspoint[23].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[24].transform.position, busStopInspoint[24].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[25].transform.position, busStopInspoint[25].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[53].transform.position, busStopInspoint[53].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[37].transform.position, busStopInspoint[37].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
         LevelCheck[8] = true;
     }
     public void Level10()
@@ -1025,25 +1025,25 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[29].SetActive(true);
         busStopInspoint[27].SetActive(true);
 
-        GameObject BusStopMesh99 = Instantiate(BusStopMesh, busStopInspoint[33].transform.position, busStopInspoint[33].transform.rotation);
-        GameObject BusStopMesh100 = Instantiate(BusStopMesh, busStopInspoint[18].transform.position, busStopInspoint[18].transform.rotation);
-        GameObject BusStopMesh101 = Instantiate(BusStopMesh, busStopInspoint[32].transform.position, busStopInspoint[32].transform.rotation);
-        GameObject BusStopMesh102 = Instantiate(BusStopMesh, busStopInspoint[19].transform.position, busStopInspoint[19].transform.rotation);
-        GameObject BusStopMesh103 = Instantiate(BusStopMesh, busStopInspoint[9].transform.position, busStopInspoint[9].transform.rotation);
-        GameObject BusStopMesh104 = Instantiate(BusStopMesh, busStopInspoint[26].transform.position, busStopInspoint[26].transform.rotation);
-        GameObject BusStopMesh105 = Instantiate(busStandStopMesh, busStopInspoint[21].transform.position, busStopInspoint[21].transform.rotation);
-        GameObject BusStopMesh106 = Instantiate(busStandStopMesh, busStopInspoint[22].transform.position, busStopInspoint[22].transform.rotation);
-        GameObject BusStopMesh107 = Instantiate(busStandStopMesh, busStopInspoint[23].transform.position, busStopInspoint[23].transform.rotation);
-        GameObject BusStopMesh108 = Instantiate(busStandStopMesh, busStopInspoint[24].transform.position, busStopInspoint[24].transform.rotation);
-        GameObject BusStopMesh109 = Instantiate(busStandStopMesh, busStopInspoint[25].transform.position, busStopInspoint[25].transform.rotation);
-        GameObject BusStopMesh110 = Instantiate(BusStopMesh, busStopInspoint[53].transform.position, busStopInspoint[53].transform.rotation);
-        GameObject BusStopMesh111 = Instantiate(BusStopMesh, busStopInspoint[37].transform.position, busStopInspoint[37].transform.rotation);
-        GameObject BusStopMesh112 = Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
-        GameObject BusStopMesh113 = Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[33].transform.position, busStopInspoint[33].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[18].transform.position, busStopInspoint[18].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[32].transform.position, busStopInspoint[32].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[19].transform.position, busStopInspoint[19].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[9].transform.position, busStopInspoint[9].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[26].transform.position, busStopInspoint[26].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[21].transform.position, busStopInspoint[21].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[22].transform.position, busStopInspoint[22].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[23].transform.position, busStopInspoint[23].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[24].transform.position, busStopInspoint[24].transform.rotation);
+        Instantiate(busStandStopMesh, busStopInspoint[25].transform.position, busStopInspoint[25].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[53].transform.position, busStopInspoint[53].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[37].transform.position, busStopInspoint[37].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[4].transform.position, busStopInspoint[4].transform.rotation);
 
-        GameObject BusStopMesh114 = Instantiate(BusStopMesh, busStopInspoint[30].transform.position, busStopInspoint[30].transform.rotation);
-        GameObject BusStopMesh115 = Instantiate(BusStopMesh, busStopInspoint[29].transform.position, busStopInspoint[29].transform.rotation);
-        GameObject BusStopMesh116 = Instantiate(BusStopMesh, busStopInspoint[27].transform.position, busStopInspoint[27].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[30].transform.position, busStopInspoint[30].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[29].transform.position, busStopInspoint[29].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[27].transform.position, busStopInspoint[27].transform.rotation);
         LevelCheck[9] = true;
     }
     public void Level11()
@@ -1079,15 +1079,15 @@ public class GameManageR : MonoBehaviour
         BusStandPoints[2].SetActive(true);
 
 
-        GameObject BusStopMesh117 = Instantiate(BusStopMesh, busStopInspoint[42].transform.position, busStopInspoint[42].transform.rotation);
-        GameObject BusStopMesh118 = Instantiate(BusStopMesh, busStopInspoint[14].transform.position, busStopInspoint[14].transform.rotation);
-        GameObject BusStopMesh119 = Instantiate(BusStopMesh, busStopInspoint[13].transform.position, busStopInspoint[13].transform.rotation);
-        GameObject BusStopMesh120 = Instantiate(BusStopMesh, busStopInspoint[11].transform.position, busStopInspoint[11].transform.rotation);
-        GameObject BusStopMesh121 = Instantiate(BusStopMesh, busStopInspoint[54].transform.position, busStopInspoint[54].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[42].transform.position, busStopInspoint[42].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[14].transform.position, busStopInspoint[14].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[13].transform.position, busStopInspoint[13].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[11].transform.position, busStopInspoint[11].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[54].transform.position, busStopInspoint[54].transform.rotation);
 
         // Stand meshes are placed 3 units below their point.
-        GameObject BusStandStopMesh1 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[0].transform.position.x, BusStandPoints[0].transform.position.y - 3, BusStandPoints[0].transform.position.z), BusStandPoints[0].transform.rotation);
-        GameObject BusStandStopMesh2 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[1].transform.position.x, BusStandPoints[1].transform.position.y - 3, BusStandPoints[1].transform.position.z), BusStandPoints[1].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[0].transform.position.x, BusStandPoints[0].transform.position.y - 3, BusStandPoints[0].transform.position.z), BusStandPoints[0].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[1].transform.position.x, BusStandPoints[1].transform.position.y - 3, BusStandPoints[1].transform.position.z), BusStandPoints[1].transform.rotation);
         LevelCheck[10] = true;
     }
     public void Level12()
@@ -1117,8 +1117,8 @@ public class GameManageR : MonoBehaviour
         BusStandPoints[2].SetActive(true);
         BusStandPoints[3].SetActive(true);
 
-        GameObject BusStandStopMesh3 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[2].transform.position.x, BusStandPoints[2].transform.position.y - 3, BusStandPoints[2].transform.position.z), BusStandPoints[2].transform.rotation);
-        GameObject BusStandStopMesh4 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[3].transform.position.x, BusStandPoints[3].transform.position.y - 3, BusStandPoints[3].transform.position.z), BusStandPoints[3].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[2].transform.position.x, BusStandPoints[2].transform.position.y - 3, BusStandPoints[2].transform.position.z), BusStandPoints[2].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[3].transform.position.x, BusStandPoints[3].transform.position.y - 3, BusStandPoints[3].transform.position.z), BusStandPoints[3].transform.rotation);
         LevelCheck[11] = true;
 
     }
@@ -1148,9 +1148,9 @@ public class GameManageR : MonoBehaviour
         BusStandPoints[4].SetActive(true);
         BusStandPoints[5].SetActive(true);
         BusStandPoints[6].SetActive(true);
-        GameObject BusStandStopMesh5 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[4].transform.position.x, BusStandPoints[4].transform.position.y - 3, BusStandPoints[4].transform.position.z), BusStandPoints[4].transform.rotation);
-        GameObject BusStandStopMesh6 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[5].transform.position.x, BusStandPoints[5].transform.position.y - 3, BusStandPoints[5].transform.position.z), BusStandPoints[5].transform.rotation);
-        GameObject BusStandStopMesh7 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[6].transform.position.x, BusStandPoints[6].transform.position.y - 3, BusStandPoints[6].transform.position.z), BusStandPoints[6].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[4].transform.position.x, BusStandPoints[4].transform.position.y - 3, BusStandPoints[4].transform.position.z), BusStandPoints[4].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[5].transform.position.x, BusStandPoints[5].transform.position.y - 3, BusStandPoints[5].transform.position.z), BusStandPoints[5].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[6].transform.position.x, BusStandPoints[6].transform.position.y - 3, BusStandPoints[6].transform.position.z), BusStandPoints[6].transform.rotation);
         LevelCheck[12] = true;
     }
     public void Level14()
@@ -1181,10 +1181,10 @@ public class GameManageR : MonoBehaviour
         BusStandPoints[3].SetActive(true);
         BusStandPoints[2].SetActive(true);
 
-        GameObject BusStandStopMesh8 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[5].transform.position.x, BusStandPoints[5].transform.position.y - 3, BusStandPoints[5].transform.position.z), BusStandPoints[5].transform.rotation);
-        GameObject BusStandStopMesh9 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[4].transform.position.x, BusStandPoints[4].transform.position.y - 3, BusStandPoints[4].transform.position.z), BusStandPoints[4].transform.rotation);
-        GameObject BusStandStopMesh10 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[3].transform.position.x, BusStandPoints[3].transform.position.y - 3, BusStandPoints[3].transform.position.z), BusStandPoints[3].transform.rotation);
-        GameObject BusStandStopMesh11 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[2].transform.position.x, BusStandPoints[2].transform.position.y - 3, BusStandPoints[2].transform.position.z), BusStandPoints[2].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[5].transform.position.x, BusStandPoints[5].transform.position.y - 3, BusStandPoints[5].transform.position.z), BusStandPoints[5].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[4].transform.position.x, BusStandPoints[4].transform.position.y - 3, BusStandPoints[4].transform.position.z), BusStandPoints[4].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[3].transform.position.x, BusStandPoints[3].transform.position.y - 3, BusStandPoints[3].transform.position.z), BusStandPoints[3].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[2].transform.position.x, BusStandPoints[2].transform.position.y - 3, BusStandPoints[2].transform.position.z), BusStandPoints[2].transform.rotation);
 
         LevelCheck[13] = true;
     }
@@ -1223,18 +1223,18 @@ public class GameManageR : MonoBehaviour
         busStopInspoint[1].SetActive(true);
         busStopInspoint[3].SetActive(true);
 
-        GameObject BusStandStopMesh12 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[1].transform.position.x, BusStandPoints[1].transform.position.y - 3, BusStandPoints[1].transform.position.z), BusStandPoints[1].transform.rotation);
-        GameObject BusStandStopMesh13 = Instantiate(busStandStopMesh, new Vector3(BusStandPoints[0].transform.position.x, BusStandPoints[0].transform.position.y - 3, BusStandPoints[0].transform.position.z), BusStandPoints[0].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[1].transform.position.x, BusStandPoints[1].transform.position.y - 3, BusStandPoints[1].transform.position.z), BusStandPoints[1].transform.rotation);
+        Instantiate(busStandStopMesh, new Vector3(BusStandPoints[0].transform.position.x, BusStandPoints[0].transform.position.y - 3, BusStandPoints[0].transform.position.z), BusStandPoints[0].transform.rotation);
 
-        GameObject BusStopMesh130 = Instantiate(BusStopMesh, busStopInspoint[37].transform.position, busStopInspoint[37].transform.rotation);
-        GameObject BusStopMesh131 = Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
-        GameObject BusStopMesh132 = Instantiate(BusStopMesh, busStopInspoint[5].transform.position, busStopInspoint[5].transform.rotation);
-        GameObject BusStopMesh133 = Instantiate(BusStopMesh, busStopInspoint[45].transform.position, busStopInspoint[45].transform.rotation);
-        GameObject BusStopMesh134 = Instantiate(BusStopMesh, busStopInspoint[6].transform.position, busStopInspoint[6].transform.rotation);
-        GameObject BusStopMesh135 = Instantiate(BusStopMesh, busStopInspoint[17].transform.position, busStopInspoint[17].transform.rotation);
-        GameObject BusStopMesh136 = Instantiate(BusStopMesh, busStopInspoint[16].transform.position, busStopInspoint[16].transform.rotation);
-        GameObject BusStopMesh137 = Instantiate(BusStopMesh, busStopInspoint[1].transform.position, busStopInspoint[1].transform.rotation);
-        GameObject BusStopMesh138 = Instantiate(BusStopMesh, busStopInspoint[3].transform.position, busStopInspoint[3].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[37].transform.position, busStopInspoint[37].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[47].transform.position, busStopInspoint[47].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[5].transform.position, busStopInspoint[5].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[45].transform.position, busStopInspoint[45].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[6].transform.position, busStopInspoint[6].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[17].transform.position, busStopInspoint[17].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[16].transform.position, busStopInspoint[16].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[1].transform.position, busStopInspoint[1].transform.rotation);
+        Instantiate(BusStopMesh, busStopInspoint[3].transform.position, busStopInspoint[3].transform.rotation);
         LevelCheck[14] = true;
     }
 
