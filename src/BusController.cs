@@ -65,7 +65,7 @@ public class BusController : MonoBehaviour
         CheckPointReset();
         // In the tutorial the bus starts at 0.75 health, below the 1f threshold that opens the
         // repair panel at a "Service" trigger.
-        if (GlobalValues.GameMode == ("Tutorial"))
+        if (GlobalValues.GameMode == "Tutorial")
             BusHealth = 0.75f;
         else
             BusHealth = 1f;
@@ -425,7 +425,7 @@ public class BusController : MonoBehaviour
             // Tutorial: leaving the gas station shows step 5 and moves the map and guide collider
             // from index 1 to index 2. Time.timeScale = 0 pauses the game until the step is
             // dismissed elsewhere.
-            if (GlobalValues.GameMode == ("Tutorial"))
+            if (GlobalValues.GameMode == "Tutorial")
             {
                 S_gameManager.TutorialsSteps[5].SetActive(true);
                 Time.timeScale = 0f;
@@ -446,7 +446,7 @@ public class BusController : MonoBehaviour
             StartCoroutine(GDoorClose());
             // The tutorial advances here only if it is on step 4. Other visits to the garage leave
             // tutorial state unchanged.
-            if (GlobalValues.GameMode == ("Tutorial") && S_gameManager.TutorialSteps == 4)
+            if (GlobalValues.GameMode == "Tutorial" && S_gameManager.TutorialSteps == 4)
             {
                 S_gameManager.TutorialsSteps[3].SetActive(true);
                 Time.timeScale = 0f;
@@ -488,7 +488,7 @@ public class BusController : MonoBehaviour
         }
         if (!cols.transform.CompareTag("Environ"))
         {
-            if (GlobalValues.GameMode == ("Carrior"))
+            if (GlobalValues.GameMode == "Carrior")
             {
                 if (S_RccCarController[GlobalValues.activebus].speed >= 15)
                 {
@@ -521,7 +521,7 @@ public class BusController : MonoBehaviour
                     }
                 }
             }
-            else if (GlobalValues.GameMode == ("Free"))
+            else if (GlobalValues.GameMode == "Free")
             {
                 if (S_RccCarController[GlobalValues.activebus].speed >= 15)
                 {
@@ -607,7 +607,7 @@ public class BusController : MonoBehaviour
         // This check uses the collider's name, not its tag. A red-light violation costs 25 XP and
         // adds to TrafficViolation, in "Carrior" mode only. The penalty sound plays only when the
         // "Audio" preference is "On".
-        if (col.transform.name.Equals("Red") && GlobalValues.GameMode == ("Carrior"))
+        if (col.transform.name.Equals("Red") && GlobalValues.GameMode == "Carrior")
         {
             if (PlayerPrefs.GetString("Audio") == "On")
             {
@@ -748,7 +748,7 @@ public class BusController : MonoBehaviour
                 print(busStopB + "B");
             }
             // In the tutorial, reaching B always counts, whatever the route checks above decided.
-            if (GlobalValues.GameMode == ("Tutorial"))
+            if (GlobalValues.GameMode == "Tutorial")
             {
                 busStopB = true;
             }

@@ -493,8 +493,8 @@ public class GameManageR : MonoBehaviour
         Time.timeScale = 1;
         // Spawn is 4.5 units along negative x and 0.75 units below the S insert point, the same
         // spot Level1 uses.
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
         busStopInspoint[12].SetActive(true);
 
 
@@ -526,8 +526,8 @@ public class GameManageR : MonoBehaviour
         player.SetActive(false);
         player.SetActive(true);
         // Unlike the levels, free mode copies the insert point's full rotation.
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, BusInsPointS.transform.rotation.y, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, BusInsPointS.transform.rotation.y, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
     }
     /// <summary>
     /// The rain loop plays only when audio is On and the season is a rain variant. With audio Off
@@ -573,8 +573,8 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.breakebutton.SetActive(false);
         player.SetActive(false);
         player.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
         LevelMaps[0].SetActive(true);
         levelPanel.SetActive(false);
         rccControlPanel.SetActive(true);
@@ -619,8 +619,8 @@ public class GameManageR : MonoBehaviour
         player.SetActive(true);
         // Levels starting at point B spawn 4 units along positive x and 0.75 units down, which
         // differs from the S offset.
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
         LevelMaps[1].SetActive(true);
         rccControlPanel.SetActive(true);
         levelPanel.SetActive(false);
@@ -663,8 +663,8 @@ public class GameManageR : MonoBehaviour
         LevelMaps[2].SetActive(true);
         S_gameUIManager.gasButton.SetActive(true);
         S_gameUIManager.breakebutton.SetActive(false);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
 
         RccPanel.SetActive(true);
         levelPanel.SetActive(false);
@@ -711,8 +711,8 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.breakebutton.SetActive(false);
         player.SetActive(false);
         player.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
         LevelMaps[3].SetActive(true);
         RccPanel.SetActive(true);
         rccControlPanel.SetActive(true);
@@ -751,8 +751,8 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.breakebutton.SetActive(false);
         player.SetActive(false);
         player.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
         LevelMaps[4].SetActive(true);
         RccPanel.SetActive(true);
         levelPanel.SetActive(false);
@@ -798,8 +798,8 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.breakebutton.SetActive(false);
         player.SetActive(false);
         player.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
         LevelMaps[5].SetActive(true);
         RccPanel.SetActive(true);
         rccControlPanel.SetActive(true);
@@ -848,8 +848,8 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.breakebutton.SetActive(false);
         player.SetActive(false);
         player.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
         LevelMaps[6].SetActive(true);
         RccPanel.SetActive(true);
         levelPanel.SetActive(false);
@@ -897,8 +897,8 @@ public class GameManageR : MonoBehaviour
         player.SetActive(true);
         LevelMaps[7].SetActive(true);
         RccPanel.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
         rccControlPanel.SetActive(true);
         levelPanel.SetActive(false);
 
@@ -943,8 +943,8 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.breakebutton.SetActive(false);
         player.SetActive(false);
         player.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
         levelPanel.SetActive(false);
         RccPanel.SetActive(true);
         LevelMaps[8].SetActive(true);
@@ -999,8 +999,8 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.breakebutton.SetActive(false);
         player.SetActive(false);
         player.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointB.transform.position.x + 4f, BusInsPointB.transform.position.y - 0.75f, BusInsPointB.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointB.transform.rotation.x, 170, BusInsPointB.transform.rotation.z, BusInsPointB.transform.rotation.w);
         RccPanel.SetActive(true);
         LevelMaps[9].SetActive(true);
         levelPanel.SetActive(false);
@@ -1060,8 +1060,8 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.breakebutton.SetActive(false);
         player.SetActive(false);
         player.SetActive(true);
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, 0, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
         RccPanel.SetActive(true);
         LevelMaps[10].SetActive(true);
         levelPanel.SetActive(false);
@@ -1106,8 +1106,8 @@ public class GameManageR : MonoBehaviour
         player.SetActive(true);
         // The bus starts 8 units along negative x from stand 1, keeping that stand's full
         // rotation.
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusStandPoints[1].transform.position.x - 8f, BusStandPoints[1].transform.position.y, BusStandPoints[1].transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusStandPoints[1].transform.rotation.x, BusStandPoints[1].transform.rotation.y, BusStandPoints[1].transform.rotation.z, BusStandPoints[1].transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusStandPoints[1].transform.position.x - 8f, BusStandPoints[1].transform.position.y, BusStandPoints[1].transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusStandPoints[1].transform.rotation.x, BusStandPoints[1].transform.rotation.y, BusStandPoints[1].transform.rotation.z, BusStandPoints[1].transform.rotation.w);
         RccPanel.SetActive(true);
         LevelMaps[11].SetActive(true);
         levelPanel.SetActive(false);
@@ -1137,8 +1137,8 @@ public class GameManageR : MonoBehaviour
         player.SetActive(false);
         player.SetActive(true);
         // The bus starts 5 units along positive x from stand 3.
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusStandPoints[3].transform.position.x + 5f, BusStandPoints[3].transform.position.y, BusStandPoints[3].transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusStandPoints[3].transform.rotation.x, BusStandPoints[3].transform.rotation.y, BusStandPoints[3].transform.rotation.z, BusStandPoints[3].transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusStandPoints[3].transform.position.x + 5f, BusStandPoints[3].transform.position.y, BusStandPoints[3].transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusStandPoints[3].transform.rotation.x, BusStandPoints[3].transform.rotation.y, BusStandPoints[3].transform.rotation.z, BusStandPoints[3].transform.rotation.w);
         RccPanel.SetActive(true);
         LevelMaps[12].SetActive(true);
         levelPanel.SetActive(false);
@@ -1168,8 +1168,8 @@ public class GameManageR : MonoBehaviour
         player.SetActive(false);
         player.SetActive(true);
         // The bus starts 1 unit along x and 5 units along z from stand 6.
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusStandPoints[6].transform.position.x + 1f, BusStandPoints[6].transform.position.y, BusStandPoints[6].transform.position.z + 5);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusStandPoints[6].transform.rotation.x, BusStandPoints[6].transform.rotation.y, BusStandPoints[6].transform.rotation.z, BusStandPoints[6].transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusStandPoints[6].transform.position.x + 1f, BusStandPoints[6].transform.position.y, BusStandPoints[6].transform.position.z + 5);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusStandPoints[6].transform.rotation.x, BusStandPoints[6].transform.rotation.y, BusStandPoints[6].transform.rotation.z, BusStandPoints[6].transform.rotation.w);
         RccPanel.SetActive(true);
         LevelMaps[13].SetActive(true);
         levelPanel.SetActive(false);
@@ -1203,8 +1203,8 @@ public class GameManageR : MonoBehaviour
         player.SetActive(false);
         player.SetActive(true);
         // The bus starts 5 units along positive x from stand 2.
-        Bus[(GlobalValues.activebus)].transform.position = new Vector3(BusStandPoints[2].transform.position.x + 5f, BusStandPoints[2].transform.position.y, BusStandPoints[2].transform.position.z);
-        Bus[(GlobalValues.activebus)].transform.rotation = new Quaternion(BusStandPoints[2].transform.rotation.x, BusStandPoints[2].transform.rotation.y, BusStandPoints[2].transform.rotation.z, BusStandPoints[2].transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.position = new Vector3(BusStandPoints[2].transform.position.x + 5f, BusStandPoints[2].transform.position.y, BusStandPoints[2].transform.position.z);
+        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusStandPoints[2].transform.rotation.x, BusStandPoints[2].transform.rotation.y, BusStandPoints[2].transform.rotation.z, BusStandPoints[2].transform.rotation.w);
         RccPanel.SetActive(true);
         LevelMaps[14].SetActive(true);
         levelPanel.SetActive(false);
@@ -1285,7 +1285,7 @@ public class GameManageR : MonoBehaviour
         S_gameUIManager.ROSPanel.SetActive(false);
         Transform closestSafePoint;
         float closestDistance = 100f;
-        Vector3 currentPosition = Bus[(GlobalValues.activebus)].transform.position;
+        Vector3 currentPosition = Bus[GlobalValues.activebus].transform.position;
         foreach (Transform t in safepoints)
         {
             float distance = Vector3.Distance(currentPosition, t.position);
@@ -1296,8 +1296,8 @@ public class GameManageR : MonoBehaviour
             {
                 closestDistance = distance;
                 closestSafePoint = t;
-                Bus[(GlobalValues.activebus)].transform.position = closestSafePoint.position;
-                Bus[(GlobalValues.activebus)].transform.rotation = closestSafePoint.rotation;
+                Bus[GlobalValues.activebus].transform.position = closestSafePoint.position;
+                Bus[GlobalValues.activebus].transform.rotation = closestSafePoint.rotation;
             }
         }
 

@@ -871,7 +871,7 @@ public class GameUIManager : MonoBehaviour {
 	public void DoorFunction(){
 		// Opening happens only from the red (closed) state. Closing needs green and every
 		// passenger gone, which Update tracks through passenger slot 0.
-		if(( BusDoorKnob [0].GetComponent<Image>().color == Color.red)){
+		if (BusDoorKnob [0].GetComponent<Image>().color == Color.red) {
 			S_gameManger.rccControlPanel.SetActive (false);
 			PauseButton.SetActive (false);
 			S_gameManger.DisAbleAudioSource ();
@@ -937,7 +937,7 @@ public class GameUIManager : MonoBehaviour {
 			}
 			BusDoorKnob [0].GetComponent<Image>().color = Color.green;
 
-		} else if(( BusDoorKnob [0].GetComponent<Image>().color == Color.green) && passengerDisabled){
+		} else if (BusDoorKnob [0].GetComponent<Image>().color == Color.green && passengerDisabled) {
 			BusDoorKnob [0].GetComponent<Image>().color = Color.red;
 				BusDoorKnob [ 0 ].SetActive(false);
 				BusDoorKnob [ 1 ].SetActive(false);
