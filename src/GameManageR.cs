@@ -1311,10 +1311,10 @@ public class GameManageR : MonoBehaviour
         FindObjectOfType<AudioListener>().enabled = false;
         // FindObjectsOfType returns only active, enabled objects. Sources on inactive objects are
         // untouched.
-        AudioSource[] q = FindObjectsOfType<AudioSource>();
-        for (int p = 0; p < q.LongLength; p++)
+        AudioSource[] audioSources = FindObjectsOfType<AudioSource>();
+        for (int i = 0; i < audioSources.Length; i++)
         {
-            q[p].enabled = false;
+            audioSources[i].enabled = false;
         }
 
     }
@@ -1324,11 +1324,10 @@ public class GameManageR : MonoBehaviour
     public void EnAbleAudioSource()
     {
         FindObjectOfType<AudioListener>().enabled = true;
-        // LongLength is used only as the loop bound; it equals Length for these arrays.
-        AudioSource[] k = FindObjectsOfType<AudioSource>();
-        for (int o = 0; o < k.LongLength; o++)
+        AudioSource[] audioSources = FindObjectsOfType<AudioSource>();
+        for (int i = 0; i < audioSources.Length; i++)
         {
-            k[o].enabled = true;
+            audioSources[i].enabled = true;
         }
 
     }

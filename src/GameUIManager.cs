@@ -943,9 +943,8 @@ public class GameUIManager : MonoBehaviour {
 				BusDoorKnob [ 1 ].SetActive(false);
 				doorcam [GlobalValues.activebus].SetActive (false);
 			if (PlayerPrefs.GetString ("Audio") == "On") {
-				AudioSource[] audioSources;
-				audioSources	= FindObjectsOfType <AudioSource>();
-				for (int i = 0; i < audioSources.LongLength; i++) {
+				AudioSource[] audioSources = FindObjectsOfType <AudioSource> ();
+				for (int i = 0; i < audioSources.Length; i++) {
 					audioSources [i].enabled = true;
 				}
 				FindObjectOfType<AudioListener> ().enabled = true;
@@ -1433,9 +1432,8 @@ public class GameUIManager : MonoBehaviour {
 		// Pausing disables every AudioSource and the listener. Resume re-enables them only if the
 		// audio setting is on.
 		FindObjectOfType<AudioListener> ().enabled = false;
-		AudioSource[] audioSources;
-		audioSources	= FindObjectsOfType <AudioSource> ();
-		for (int i = 0; i < audioSources.LongLength; i++) {
+		AudioSource[] audioSources = FindObjectsOfType <AudioSource> ();
+		for (int i = 0; i < audioSources.Length; i++) {
 			audioSources [i].enabled = false;
 		}
 		GlobalValues.pausemenu = true;
@@ -1446,9 +1444,8 @@ public class GameUIManager : MonoBehaviour {
 	public void resumeButton(){
 		if (PlayerPrefs.GetString ("Audio") == "On") {
 			FindObjectOfType<AudioListener> ().enabled = true;
-			AudioSource[] audioSources;
-			audioSources	= FindObjectsOfType <AudioSource> ();
-			for (int i = 0; i < audioSources.LongLength; i++) {
+			AudioSource[] audioSources = FindObjectsOfType <AudioSource> ();
+			for (int i = 0; i < audioSources.Length; i++) {
 				audioSources [i].enabled = true;
 			}
 		}
