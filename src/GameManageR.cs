@@ -527,7 +527,7 @@ public class GameManageR : MonoBehaviour
         player.SetActive(true);
         // Unlike the levels, free mode copies the insert point's full rotation.
         Bus[GlobalValues.activebus].transform.position = new Vector3(BusInsPointS.transform.position.x - 4.5f, BusInsPointS.transform.position.y - 0.75f, BusInsPointS.transform.position.z);
-        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusInsPointS.transform.rotation.x, BusInsPointS.transform.rotation.y, BusInsPointS.transform.rotation.z, BusInsPointS.transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.rotation = BusInsPointS.transform.rotation;
     }
     /// <summary>
     /// The rain loop plays only when audio is On and the season is a rain variant. With audio Off
@@ -1107,7 +1107,7 @@ public class GameManageR : MonoBehaviour
         // The bus starts 8 units along negative x from stand 1, keeping that stand's full
         // rotation.
         Bus[GlobalValues.activebus].transform.position = new Vector3(BusStandPoints[1].transform.position.x - 8f, BusStandPoints[1].transform.position.y, BusStandPoints[1].transform.position.z);
-        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusStandPoints[1].transform.rotation.x, BusStandPoints[1].transform.rotation.y, BusStandPoints[1].transform.rotation.z, BusStandPoints[1].transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.rotation = BusStandPoints[1].transform.rotation;
         RccPanel.SetActive(true);
         LevelMaps[11].SetActive(true);
         levelPanel.SetActive(false);
@@ -1138,7 +1138,7 @@ public class GameManageR : MonoBehaviour
         player.SetActive(true);
         // The bus starts 5 units along positive x from stand 3.
         Bus[GlobalValues.activebus].transform.position = new Vector3(BusStandPoints[3].transform.position.x + 5f, BusStandPoints[3].transform.position.y, BusStandPoints[3].transform.position.z);
-        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusStandPoints[3].transform.rotation.x, BusStandPoints[3].transform.rotation.y, BusStandPoints[3].transform.rotation.z, BusStandPoints[3].transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.rotation = BusStandPoints[3].transform.rotation;
         RccPanel.SetActive(true);
         LevelMaps[12].SetActive(true);
         levelPanel.SetActive(false);
@@ -1169,7 +1169,7 @@ public class GameManageR : MonoBehaviour
         player.SetActive(true);
         // The bus starts 1 unit along x and 5 units along z from stand 6.
         Bus[GlobalValues.activebus].transform.position = new Vector3(BusStandPoints[6].transform.position.x + 1f, BusStandPoints[6].transform.position.y, BusStandPoints[6].transform.position.z + 5);
-        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusStandPoints[6].transform.rotation.x, BusStandPoints[6].transform.rotation.y, BusStandPoints[6].transform.rotation.z, BusStandPoints[6].transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.rotation = BusStandPoints[6].transform.rotation;
         RccPanel.SetActive(true);
         LevelMaps[13].SetActive(true);
         levelPanel.SetActive(false);
@@ -1204,7 +1204,7 @@ public class GameManageR : MonoBehaviour
         player.SetActive(true);
         // The bus starts 5 units along positive x from stand 2.
         Bus[GlobalValues.activebus].transform.position = new Vector3(BusStandPoints[2].transform.position.x + 5f, BusStandPoints[2].transform.position.y, BusStandPoints[2].transform.position.z);
-        Bus[GlobalValues.activebus].transform.rotation = new Quaternion(BusStandPoints[2].transform.rotation.x, BusStandPoints[2].transform.rotation.y, BusStandPoints[2].transform.rotation.z, BusStandPoints[2].transform.rotation.w);
+        Bus[GlobalValues.activebus].transform.rotation = BusStandPoints[2].transform.rotation;
         RccPanel.SetActive(true);
         LevelMaps[14].SetActive(true);
         levelPanel.SetActive(false);
